@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class CandleLight : MonoBehaviour {
+
+	float delay = 0;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Sets the colour at most every 0.05 s. Green swings between 0.7 and 1.0.
+		delay -= Time.deltaTime;
+		if (delay > 0)
+			return;
+
+		GetComponent<Light> ().color = new Color (1, 
+			0.7f + Mathf.Sin (Time.time * 10) * 0.15f + 0.15f, 
+			0.35f);
+
+		delay = 0.05f;
+	}
+}

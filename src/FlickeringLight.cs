@@ -1,0 +1,26 @@
+using UnityEngine;
+using System.Collections;
+
+public class FlickeringLight : MonoBehaviour {
+
+	private Light testLight;
+
+	public float minWaitTime;
+	public float maxWaitTime;
+
+	void Start () {
+		testLight = GetComponent<Light>();
+		StartCoroutine(Flashing());
+	}
+
+	/// <summary>
+	/// Toggles the light after a random wait between minWaitTime and maxWaitTime. Needs a Light on
+	/// the same object.
+	/// </summary>
+	IEnumerator Flashing() {
+		while (true) {
+			yield return new WaitForSeconds(Random.Range(minWaitTime, maxWaitTime));
+			testLight.enabled = !testLight.enabled;
+		}
+	}
+}
