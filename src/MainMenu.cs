@@ -74,6 +74,7 @@ public class MainMenu : MonoBehaviour {
 
     public void Restore()
     {
+        iAP.RestorePurchases();
     }
 
     public void Later()
