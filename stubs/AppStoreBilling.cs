@@ -10,8 +10,9 @@ public static class AppStoreBilling {
 
 	/// <summary>True when the product is paid for.</summary>
 	public static bool Buy (string productId) {
-		Console.WriteLine ("Billing: purchase of " + productId + (owned.Contains (productId) ? " paid" : " not paid"));
-		return owned.Contains (productId);
+		bool paid = owned.Contains (productId);
+		Console.WriteLine ("Billing: purchase of " + productId + (paid ? " paid" : " not paid"));
+		return paid;
 	}
 
 	/// <summary>The products that the store says are owned.</summary>
