@@ -103,7 +103,9 @@ public static class Host {
 		switch (scene) {
 		case 0:
 			GameObject splash = Make ("Splash");
-			splash.AddComponent<SceneSwitch> ().time = 3;
+			SceneSwitch splashSwitch = splash.AddComponent<SceneSwitch> ();
+			splashSwitch.time = 3;
+			splashSwitch.scene = 1;
 			splash.AddComponent<GetSplashLink> ();
 			splash.AddComponent<Rating> ().serverUrl = listUrl;
 			break;

@@ -53,6 +53,7 @@ public class MainMenu : MonoBehaviour {
         PlayerPrefs.SetInt("RateUs", 1);
         Application.OpenURL("market://details?id=" + Application.identifier);
         RateUs.SetActive(false);
+        Divisor = 0;
     }
 
 

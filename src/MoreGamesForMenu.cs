@@ -19,6 +19,9 @@ public class MoreGamesForMenu : MonoBehaviour {
 
     Image render;
 
+    // The last downloaded icon, destroyed when the next one replaces it.
+    Sprite icon;
+
 	void Awake () {
         if (PlayerPrefs.GetString("CanshowCustomPopup") != "YES" || PlayerPrefs.GetInt("RemoveAds") != 0) {
             gameObject.SetActive(false);
@@ -129,9 +132,19 @@ public class MoreGamesForMenu : MonoBehaviour {
         WWW www = new WWW(url);
 
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            Destroy(texture);
+            yield break;
+        }
         www.LoadImageIntoTexture(texture);
         Sprite image = Sprite.Create(texture, new Rect(0.0f, 0.0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 
-        render.overrideSprite = image;
+        if (icon != null)
+        {
+            Destroy(icon.texture);
+            Destroy(icon);
+        }
+        render.overrideSprite = icon = image;
     }
 }

@@ -7,12 +7,12 @@ public class SceneSwitch : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// After time seconds, always loads the scene at build index 1.
+		// After time seconds, loads the scene at build index scene.
 		Invoke ("Switch", time);
 	}
 
 	void Switch(){
-		Application.LoadLevel (1);
+		Application.LoadLevel (scene);
 	}
 	
 	// Update is called once per frame

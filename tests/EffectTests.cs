@@ -14,6 +14,14 @@ public class EffectTests : GameTest {
 	}
 
 	[Fact]
+	public void SplashLoadsTheSceneItIsSetTo () {
+		Launch (FullList ());
+		Get<SceneSwitch> ("Splash").scene = 2;
+		Run ("wait 3.1");
+		Assert.Equal (1, Count ("Scene 2 \"Vehicle Selection\" loaded"));
+	}
+
+	[Fact]
 	public void CandleColourChangesAtMostEveryFiftiethOfASecondWithinItsRange () {
 		Menu ();
 		Light candle = Get<Light> ("Candle");

@@ -89,6 +89,9 @@ namespace UnityEngine {
 
 		public static implicit operator bool (Object o) => o != null;
 
+		/// <summary>Textures and sprites hold only managed memory here, so there is nothing more to release.</summary>
+		public static void Destroy (Object obj) { }
+
 		public static T FindObjectOfType<T> () where T : Object =>
 			Engine.objects.SelectMany (o => o.components).OfType<T> ().FirstOrDefault ();
 
