@@ -32,11 +32,11 @@ public class GetSplashLink : MonoBehaviour {
             // Each lookup throws KeyNotFoundException if the list lacks the key, which stops the
             // remaining saves. CanshowCustomPopup and Game1Url to Game7Url with Image1Url to
             // Image7Url must all be present.
-            PlayerPrefs.SetString("CanshowCustomPopup",ratingDictionary["CanshowCustomPopup"].ToString());
+            PlayerPrefs.SetString("CanshowCustomPopup",ratingDictionary["CanshowCustomPopup"]);
 
             for (int x = 1; x <= 7; x++) {
-                PlayerPrefs.SetString("Game" + x +"Url",ratingDictionary["Game" + x + "Url"].ToString());
-                PlayerPrefs.SetString("Image" + x + "Url", ratingDictionary["Image" + x + "Url"].ToString());
+                PlayerPrefs.SetString("Game" + x +"Url",ratingDictionary["Game" + x + "Url"]);
+                PlayerPrefs.SetString("Image" + x + "Url", ratingDictionary["Image" + x + "Url"]);
             }
         }
     }

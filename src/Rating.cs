@@ -32,7 +32,7 @@ public class Rating : MonoBehaviour {
 
             // Throws KeyNotFoundException if the downloaded list has no CanRate key, and then
             // nothing is stored.
-            PlayerPrefs.SetString("CanRate",ratingDictionary["CanRate"].ToString());
+            PlayerPrefs.SetString("CanRate",ratingDictionary["CanRate"]);
         }
     }
 
