@@ -3,13 +3,13 @@ using System.Collections;
 
 public class FlickeringLight : MonoBehaviour {
 
-	private Light testLight;
+	private Light flickerLight;
 
 	public float minWaitTime;
 	public float maxWaitTime;
 
 	void Start () {
-		testLight = GetComponent<Light>();
+		flickerLight = GetComponent<Light>();
 		StartCoroutine(Flashing());
 	}
 
@@ -20,7 +20,7 @@ public class FlickeringLight : MonoBehaviour {
 	IEnumerator Flashing() {
 		while (true) {
 			yield return new WaitForSeconds(Random.Range(minWaitTime, maxWaitTime));
-			testLight.enabled = !testLight.enabled;
+			flickerLight.enabled = !flickerLight.enabled;
 		}
 	}
 }
